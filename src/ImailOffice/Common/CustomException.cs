@@ -1,0 +1,10 @@
+namespace Priveren.Web.Common {
+    using System;
+
+    public class CustomException : Exception
+    {
+        public CustomException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Application Language="C#" ClassName="Global" Inherits="ASP.global_asax" %>
