@@ -10,6 +10,10 @@ SITE=$ROOT/src/ImailOffice
 dotnet build "$SITE/ImailOffice.csproj" -nologo -v q
 mkdir -p "$RUN/mail"
 chown dovecot:dovecot "$RUN/mail"
+# Dovecot's certificate, which Mono's store under run/config trusts
+[ -f "$RUN/imap.crt" ] || openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=127.0.0.1 \
+    -addext subjectAltName=IP:127.0.0.1 -keyout "$RUN/imap.key" -out "$RUN/imap.crt" 2>/dev/null
+XDG_CONFIG_HOME=$RUN/config cert-sync --quiet --user "$RUN/imap.crt"
 for conf in dovecot.conf nginx.conf; do
     sed "s|@RUN@|$RUN|g; s|@ROOT@|$ROOT|g; s|@SITE@|$SITE|g" "conf/$conf" > "$RUN/$conf"
 done
@@ -21,7 +25,7 @@ stop() {
 }
 trap stop EXIT
 dovecot -c "$RUN/dovecot.conf"
-fastcgi-mono-server4 /applications=/:"$SITE"/ /socket=tcp:127.0.0.1:9088 > "$RUN/mono.log" 2>&1 &
+XDG_CONFIG_HOME=$RUN/config fastcgi-mono-server4 /applications=/:"$SITE"/ /socket=tcp:127.0.0.1:9088 > "$RUN/mono.log" 2>&1 &
 MONO=$!
 nginx -p "$RUN" -c "$RUN/nginx.conf" -e "$RUN/nginx.log"
 for i in $(seq 60); do

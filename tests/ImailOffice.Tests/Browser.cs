@@ -1,4 +1,5 @@
 using System.Net;
+using System.Security.Cryptography.X509Certificates;
 using System.Text.RegularExpressions;
 using MailKit;
 using MailKit.Net.Imap;
@@ -73,16 +74,22 @@ public class Browser
     static string Attribute(string tag, string name) => WebUtility.HtmlDecode(Regex.Match(tag, $" {name}=\"([^\"]*)\"").Groups[1].Value);
 }
 
-/// <summary>The demo mailbox, reached over IMAP.</summary>
+/// <summary>The demo mailbox, reached over IMAP with STARTTLS, as start.sh serves it.</summary>
 public static class Mailbox
 {
+    static readonly string Run = Path.Combine(AppContext.BaseDirectory, "../../../../../run/");
+
     public static ImapClient Connect()
     {
-        var client = new ImapClient();
-        client.Connect("127.0.0.1", 10143, SecureSocketOptions.None);
+        var server = X509CertificateLoader.LoadCertificateFromFile(Run + "imap.crt");
+        var client = new ImapClient { ServerCertificateValidationCallback = (_, certificate, _, _) => server.Equals(certificate) };
+        client.Connect("127.0.0.1", 10143, SecureSocketOptions.StartTls);
         client.Authenticate("demo", "demo");
         return client;
     }
+
+    /// <summary>Dovecot's log lines of the sign-ins so far.</summary>
+    public static string[] Logins() => File.ReadAllLines(Run + "dovecot.log").Where(line => line.Contains("Login: user=<demo>")).ToArray();
 
     /// <summary>Appends a message with a subject of its own to INBOX and gives the page's path to it.</summary>
     public static string Append(out string subject, string prefix = "Test")

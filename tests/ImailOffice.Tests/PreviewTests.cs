@@ -10,9 +10,11 @@ public class PreviewTests
         Mailbox.Create("Archive", "2024");
         var path = Mailbox.Append(out var subject, new string('S', 80));
         var browser = new Browser();
+        var logins = Mailbox.Logins().Length;
 
         Assert.Contains("txtPassword", await browser.Open(path));
         var html = await browser.Post(("txtUser", "demo"), ("txtPassword", "demo"), ("btnLogin", "Sign in"));
+        Assert.All(Mailbox.Logins().Skip(logins), login => Assert.Contains(", TLS,", login));
 
         var shown = subject.Substring(0, 85) + "...";
         Assert.Matches("<title>\\s*" + Regex.Escape(shown) + "\\s*</title>", html);

@@ -7,7 +7,7 @@ namespace Priveren.Web.Mail {
     using MailKit.Security;
 
     /// <summary>
-    /// A user's mailbox on the IMAP server that Web.config names (ImapHost, ImapPort).
+    /// A user's mailbox on the IMAP server that Web.config names (ImapHost, ImapPort), reached over STARTTLS.
     /// Each call opens a connection of its own and closes it.
     /// </summary>
     public class NimMailSource : IMailSource
@@ -25,7 +25,7 @@ namespace Priveren.Web.Mail {
         public ImapClient Connect()
         {
             ImapClient client = new ImapClient();
-            client.Connect(ConfigurationManager.AppSettings["ImapHost"], int.Parse(ConfigurationManager.AppSettings["ImapPort"]), SecureSocketOptions.None);
+            client.Connect(ConfigurationManager.AppSettings["ImapHost"], int.Parse(ConfigurationManager.AppSettings["ImapPort"]), SecureSocketOptions.StartTls);
             client.Authenticate(user.UserName, user.Password);
             return client;
         }
