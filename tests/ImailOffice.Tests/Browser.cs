@@ -78,11 +78,11 @@ public class Browser
 public static class Mailbox
 {
     static readonly string Run = Path.Combine(AppContext.BaseDirectory, "../../../../../run/");
+    static readonly X509Certificate2 Server = X509CertificateLoader.LoadCertificateFromFile(Run + "imap.crt");
 
     public static ImapClient Connect()
     {
-        var server = X509CertificateLoader.LoadCertificateFromFile(Run + "imap.crt");
-        var client = new ImapClient { ServerCertificateValidationCallback = (_, certificate, _, _) => server.Equals(certificate) };
+        var client = new ImapClient { ServerCertificateValidationCallback = (_, certificate, _, _) => Server.Equals(certificate) };
         client.Connect("127.0.0.1", 10143, SecureSocketOptions.StartTls);
         client.Authenticate("demo", "demo");
         return client;
