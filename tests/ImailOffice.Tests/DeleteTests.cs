@@ -26,6 +26,7 @@ public class DeleteTests
 
         await browser.Open(second);
         html = await browser.PostBack(DeleteKey);
+        Assert.Contains("updateFolderCount('Deleted', 0, 1)", html);
         Assert.Contains("window.close();", html);
         Assert.Equal(new[] { "Deleted" }, Mailbox.Where(secondSubject));
     }
